@@ -130,6 +130,14 @@ namespace BingPaper.Impl
             }
         }
 
+        public bool IsRunning
+        {
+            get
+            {
+                return _isRunning;
+            }
+        }
+
         /// <summary>
         /// Rejects null, and also rejects any change while running, because a run in progress would
         /// otherwise see a swapped logger or storage.

@@ -90,7 +90,7 @@ namespace BingPaper.Interfaces
 
             if ( ( validateResult = ValidateWallPaperStyle() ) != null )
             {
-                yield return new KeyValuePair<String, String>( "WallPaperStyle", validateResult );
+                yield return new KeyValuePair<String, String>( "WallpaperStyle", validateResult );
             }
         }
 

@@ -38,5 +38,10 @@ namespace BingPaper.Interfaces
         {
             get;
         }
+
+        bool IsRunning
+        {
+            get;
+        }
     }
 }

@@ -47,6 +47,16 @@ namespace BingPaper.UI {
             // The error provider reads the model through IDataErrorInfo, so each bound control
             // shows the message the model returns for its property name.
             errProvider.DataSource = _model;
+            // Mono's ErrorProvider keeps DataSource without reading it, so the errors are also
+            // set on the fields whenever the model changes.
+            _model.PropertyChanged += (sender, e) => ShowErrors();
+            ShowErrors();
+        }
+
+        void ShowErrors() {
+            errProvider.SetError(lstPriodType, _model["PeriodType"]);
+            errProvider.SetError(txtPriod, _model["Period"]);
+            errProvider.SetError(lstWpStyle, _model["WallpaperStyle"]);
         }
 
         /// <summary>
