@@ -19,7 +19,7 @@ namespace BingPaper.Impl
 
         const string HD_IMAGE_URL = "/hpwp/{0}?FORM=HDRHME&setmkt={1}";
 
-        static readonly Uri BASE_URL = new Uri( "https://www.bing.com" );
+        static readonly Uri BASE_URL = new Uri( Environment.GetEnvironmentVariable( "BING_BASE_URL" ) ?? "https://www.bing.com" );
 
 
 
