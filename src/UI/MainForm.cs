@@ -34,10 +34,10 @@ namespace BingPaper.UI {
 
         /// <summary>
         /// The core logs and reports IsIdle from its timer thread; controls are only touched on
-        /// the UI thread, in the order the calls came.
+        /// the UI thread, through its queue, so that lines keep the order in which they came.
         /// </summary>
         void OnUIThread(Action action) {
-            if (InvokeRequired)
+            if (IsHandleCreated)
                 BeginInvoke(action);
             else
                 action();
