@@ -1,6 +1,7 @@
 using BingPaper.PInvoke;
 using BingPaper.Util;
 using Microsoft.Win32;
+using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -14,7 +15,7 @@ namespace BingPaper.Tests
     /// </summary>
     public class UpdateJobTests
     {
-        const string MINUTE_CONFIG = "{{\"PeriodType\":0,\"Period\":\"2\",\"WallPaperStyle\":3,\"PreventBlackWallpaper\":{0},\"RandomCountryCode\":{1}}}";
+        const string MINUTE_CONFIG = "{{\"PeriodType\":0,\"Period\":\"2\",\"WallPaperStyle\":3,\"AutoWindowColor\":true,\"PreventBlackWallpaper\":{0},\"RandomCountryCode\":{1}}}";
 
         static string Config( bool preventBlack = true, bool randomCountry = false )
         {
@@ -59,6 +60,7 @@ namespace BingPaper.Tests
                 }
                 Assert.Equal( harness.Core.SavedImagePath, DesktopWallpaper());
                 Assert.Equal( 1, harness.Count( "Download Bing image after 120 seconds" ));
+                Assert.Equal( 1, harness.Count( "[WARN] Current system not support window color." ));
 
                 harness.Core.Stop();
                 ClearDesktopWallpaper();
@@ -67,6 +69,22 @@ namespace BingPaper.Tests
                 Assert.False( harness.Core.IsRunning );
                 Assert.Equal( "", DesktopWallpaper());
                 Assert.Single( server.Requested( "/HPImageArchive" ));
+            }
+        }
+
+        [Fact]
+        public void Run_InTimeMode_SchedulesATimeAlreadyPassedForTomorrow()
+        {
+            var passed = DateTime.Now.AddMinutes( -1 ).ToString( "HH:mm" );
+
+            using ( var server = new StubServer())
+            using ( var harness = new Harness( "{\"PeriodType\":1,\"Period\":\"" + passed + "\"}" ))
+            {
+                harness.Core.Run();
+                harness.WaitForRun();
+
+                var seconds = long.Parse( harness.Logs.Last().Split( ' ' )[5] );
+                Assert.InRange( seconds, 86000, 86400 );
             }
         }
 
