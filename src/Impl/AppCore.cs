@@ -76,6 +76,8 @@ namespace BingPaper.Impl
 
         private string _preImageName;
 
+        private readonly object _lock = new object();
+
         private const string RUN_ERROR = "Cannot change properties when running";
 
         private const long SECOND = 1000;
@@ -183,11 +185,14 @@ namespace BingPaper.Impl
 
         public void Stop()
         {
-            // Disarm before clearing _config. A callback already in progress can still read
-            // _config after this.
-            _timer.Change( Timeout.Infinite, Timeout.Infinite );
-            _isRunning = false;
-            _config = null;
+            // A callback already in progress keeps its own config, and the lock keeps it from
+            // re-arming the timer after this.
+            lock ( _lock )
+            {
+                _timer.Change( Timeout.Infinite, Timeout.Infinite );
+                _isRunning = false;
+                _config = null;
+            }
         }
 
         public string SavedImagePath
@@ -241,8 +246,8 @@ namespace BingPaper.Impl
         }
 
         /// <summary>
-        /// The finally block always re-arms the timer, so a failed download still schedules a retry
-        /// after the normal period.
+        /// The finally block re-arms the timer while running, so a failed download still schedules a
+        /// retry after the normal period.
         /// </summary>
         private void TimerCallback( object state )
         {
@@ -259,11 +264,17 @@ namespace BingPaper.Impl
             }
             finally
             {
-                // restart timer
-                var period = ComputePeriod();
+                // restart timer, unless Stop came during the run
+                lock ( _lock )
+                {
+                    if ( _isRunning )
+                    {
+                        var period = ComputePeriod();
 
-                _logger.LogMessage( string.Format( "Download Bing image after {0} seconds" , period / SECOND ));
-                _timer.Change( period, Timeout.Infinite );
+                        _logger.LogMessage( string.Format( "Download Bing image after {0} seconds" , period / SECOND ));
+                        _timer.Change( period, Timeout.Infinite );
+                    }
+                }
 
                 IsIdle = true;
             }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace BingPaper.PInvoke
 {
     /// <summary>
-    /// Field order B, G, R matches the byte layout the native call expects.
+    /// The native 4-byte colour word 0xAARRGGBB, whose bytes lie in memory as B, G, R, A.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     struct COLORREF
@@ -11,6 +11,7 @@ namespace BingPaper.PInvoke
         public byte B;
         public byte G;
         public byte R;
+        public byte A;
     };
 
     /// <summary>

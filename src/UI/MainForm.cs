@@ -61,8 +61,7 @@ namespace BingPaper.UI {
         }
 
         /// <summary>
-        /// A busy core offers nothing: a Stop or a new setting during a run would take the config
-        /// away from the running callback.
+        /// A busy core offers nothing until its run has ended.
         /// </summary>
         void UpdateButtons() {
             butRun.Enabled = _core.IsIdle && !_core.IsRunning;

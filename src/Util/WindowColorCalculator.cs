@@ -187,14 +187,14 @@ namespace BingPaper.Util
                 // For example, width 1920 and side 50 give left 935 and right 985.
                 int right = left + _sideLength;
                 left = left > 0 ? left : 0;
-                // When the square is wider than the image, the right edge is clamped to width-1,
-                // so the last column is skipped.
-                right = right < width ? right : (width - 1);
+                // When the square is wider than the image, the right edge is clamped to width,
+                // which the loop excludes.
+                right = right < width ? right : width;
 
                 int top = (height - _sideLength) / 2;
                 int bottom = top + _sideLength;
                 top = top > 0 ? top : 0;
-                bottom = bottom < height ? bottom : (height - 1);
+                bottom = bottom < height ? bottom : height;
 
                 //Calculate average color
                 ulong size = (ulong)Math.Max((right - left) * (bottom - top), 1);

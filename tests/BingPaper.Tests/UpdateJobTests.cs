@@ -73,6 +73,27 @@ namespace BingPaper.Tests
         }
 
         [Fact]
+        public void Stop_DuringADownload_EndsTheRuns()
+        {
+            using ( var server = new StubServer())
+            using ( var harness = new Harness( Config()))
+            {
+                server.AddImage( "sky.png", Color.Red );
+                harness.Model.LogAdded += msg => { if ( msg.Contains( "Get Bing image name" )) harness.Core.Stop(); };
+                harness.Core.Run();
+
+                while ( harness.Count( "Get Bing image name" ) == 0 || !harness.Core.IsIdle )
+                {
+                    System.Threading.Thread.Sleep( 50 );
+                }
+
+                Assert.Equal( 1, harness.Count( "Image saved at" ));
+                Assert.Equal( 0, harness.Count( "Download Bing image after" ));
+                Assert.False( harness.Core.IsRunning );
+            }
+        }
+
+        [Fact]
         public void Run_InTimeMode_SchedulesATimeAlreadyPassedForTomorrow()
         {
             var passed = DateTime.Now.AddMinutes( -1 ).ToString( "HH:mm" );

@@ -25,10 +25,13 @@ namespace BingPaper.Impl.Command
 
             // Walks HKCU\Control Panel\Desktop one level at a time with write access, so that the
             // values land in that key. A missing level logs an error and leaves the style
-            // unchanged.
+            // unchanged. Each level is closed once the next is open; closing the root does
+            // nothing.
             foreach ( var path in new[] { "Control Panel", "Desktop" })
             {
+                var parent = registry;
                 registry = registry.OpenSubKey( path, true );
+                parent.Close();
 
                 if ( registry == null )
                 {
@@ -38,8 +41,11 @@ namespace BingPaper.Impl.Command
             }
 
             // Both values are written as strings.
-            registry.SetValue( "WallpaperStyle" , wallpaperStyle.ToString());
-            registry.SetValue( "TileWallpaper" , tileWallpaper.ToString());
+            using ( registry )
+            {
+                registry.SetValue( "WallpaperStyle" , wallpaperStyle.ToString());
+                registry.SetValue( "TileWallpaper" , tileWallpaper.ToString());
+            }
         }
     }
 }
