@@ -49,13 +49,14 @@ namespace BingPaper.Tests
         }
 
         /// <summary>
-        /// Waits until the nth run has ended: its next run is logged and the core is idle again.
+        /// Waits until the nth run has ended: its next run (or the given text) is logged and the core
+        /// is idle again.
         /// </summary>
-        public void WaitForRun( int nth = 1 )
+        public void WaitForRun( int nth = 1, string text = "Download Bing image after" )
         {
             var watch = Stopwatch.StartNew();
 
-            while ( Count( "Download Bing image after" ) < nth || !Core.IsIdle )
+            while ( Count( text ) < nth || !Core.IsIdle )
             {
                 Assert.True( watch.Elapsed.TotalSeconds < 30, "no run ended: " + string.Join( "\n", Logs ));
                 Thread.Sleep( 50 );

@@ -82,10 +82,7 @@ namespace BingPaper.Tests
                 harness.Model.LogAdded += msg => { if ( msg.Contains( "Get Bing image name" )) harness.Core.Stop(); };
                 harness.Core.Run();
 
-                while ( harness.Count( "Get Bing image name" ) == 0 || !harness.Core.IsIdle )
-                {
-                    System.Threading.Thread.Sleep( 50 );
-                }
+                harness.WaitForRun( text: "Get Bing image name" );
 
                 Assert.Equal( 1, harness.Count( "Image saved at" ));
                 Assert.Equal( 0, harness.Count( "Download Bing image after" ));
