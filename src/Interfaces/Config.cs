@@ -62,7 +62,7 @@ namespace BingPaper.Interfaces
         {
             // Only PERIOD_MINUTE (0) and PERIOD_TIME (1) are valid. Any other value also skips the
             // Period check through the default case.
-            if ( PeriodType < 0 || PeriodType > 1 )
+            if ( PeriodType < PERIOD_MINUTE || PeriodType > PERIOD_TIME )
             {
                 yield return new KeyValuePair<String, String>( "PeriodType", "Invalid Period Type" );
             }

@@ -225,11 +225,11 @@ namespace BingPaper.UI {
             public IEnumerable<TextIntItem> PeriodTypeList{ 
                 get {
                     yield return new TextIntItem {
-                        Text = "Minute", Value = 0
+                        Text = "Minute", Value = Config.PERIOD_MINUTE
                     };
 
                     yield return new TextIntItem {
-                        Text = "Time", Value = 1
+                        Text = "Time", Value = Config.PERIOD_TIME
                     };
                 }
             }
