@@ -10,8 +10,8 @@ namespace BingPaper.Util {
                     // Each line is expected as "code:name"; a line without a colon makes parts[1]
                     // fail with an index error, and for "en-US: United States" the item shown is
                     // "(en-US) United States".
-                    for (string origCode = reader.ReadLine(); origCode != null; origCode = reader.ReadLine()) {
-                        string[] parts = origCode.Split(':');
+                    for (string line = reader.ReadLine(); line != null; line = reader.ReadLine()) {
+                        string[] parts = line.Split(':');
                         yield return new BingCountry {
                             Name = string.Format("({0}) {1}", parts[0].Trim(), parts[1].Trim()),
                             Code = parts[0].Trim()
