@@ -15,8 +15,7 @@ namespace BingPaper
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault( false );
-            var form = Initialize();
-            Application.Run( form );
+            Application.Run( Initialize() );
         }
 
         /// <summary>
@@ -26,7 +25,7 @@ namespace BingPaper
         static MainForm Initialize()
         {
             var model = new Model();
-            ILogger logger = new BingPaper.UI.Logger( model );
+            ILogger logger = new Logger( model );
 
             var core = new AppCore
             {
@@ -34,8 +33,7 @@ namespace BingPaper
                 ConfigStorage = new JsonConfigStorage( logger ) { ReaderWriterProvider = new ReaderWriterProvider() }
             };
 
-            var form = new MainForm( model, core, logger );
-            return form;
+            return new MainForm( model, core, logger );
         }
     }
 }

@@ -86,7 +86,7 @@ namespace BingPaper.Impl
         {
             // Created disarmed. Run arms it, and each callback re-arms it, so callbacks never
             // overlap.
-            _timer = new Timer( TimerCallback, null, System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite );
+            _timer = new Timer( TimerCallback, null, Timeout.Infinite, Timeout.Infinite );
         }
 
         public ILogger Logger

@@ -65,7 +65,7 @@ namespace BingPaper.Impl
             var request = WebRequest.Create( url );
             // Uses the system proxy with the current user's credentials.
             request.Proxy = WebRequest.GetSystemWebProxy();
-            request.Proxy.Credentials = System.Net.CredentialCache.DefaultCredentials;
+            request.Proxy.Credentials = CredentialCache.DefaultCredentials;
 
 
             var response = request.GetResponse();
@@ -126,13 +126,13 @@ namespace BingPaper.Impl
 
             var request = WebRequest.Create( imageUri );
             request.Proxy = WebRequest.GetSystemWebProxy();
-            request.Proxy.Credentials = System.Net.CredentialCache.DefaultCredentials;
+            request.Proxy.Credentials = CredentialCache.DefaultCredentials;
 
             var response = request.GetResponse();
 
             // The image is decoded and re-encoded as BMP, overwriting the same file each time.
             using ( var imageStream = response.GetResponseStream())
-            using ( Image bingImage = System.Drawing.Image.FromStream( imageStream ))
+            using ( Image bingImage = Image.FromStream( imageStream ))
             {
                   bingImage.Save( _savedPath , ImageFormat.Bmp );
             }

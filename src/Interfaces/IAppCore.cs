@@ -7,7 +7,7 @@ namespace BingPaper.Interfaces
     /// </summary>
     interface IAppCore : INotifyPropertyChanged
     {
-        BingPaper.ILogger Logger
+        ILogger Logger
         {
             get;
             set;

@@ -5,7 +5,7 @@ namespace BingPaper.Interfaces
     /// </summary>
     interface ICommandContext
     {
-        BingPaper.ILogger Logger
+        ILogger Logger
         {
             get;
             set;

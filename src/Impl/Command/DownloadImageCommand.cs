@@ -16,8 +16,7 @@ namespace BingPaper.Impl.Command
 
             var downloader = new ImageDownloader( context.Logger, context.ImageSavePath );
 
-            var newImageName = downloader.DownloadImage( context.CurrentImageName, GetCountryCode(context.Config));
-            context.CurrentImageName = newImageName;
+            context.CurrentImageName = downloader.DownloadImage( context.CurrentImageName, GetCountryCode(context.Config));
         }
 
         /// <summary>

@@ -19,9 +19,8 @@ namespace BingPaper.Impl.Command
             if ( !SPIWrapper.SystemParametersInfo( SPI.SPI_SETDESKWALLPAPER, 0, 
                 context.ImageSavePath, SPIF.SPIF_UPDATEINIFILE | SPIF.SPIF_SENDCHANGE ))
             {
-                var error = Marshal.GetLastWin32Error();
                 context.Logger.LogError( string.Format( "set wallpaper failed : 0x{0:X8}" ,
-                    error ));
+                    Marshal.GetLastWin32Error()));
             }
         }
     }
